@@ -43,7 +43,7 @@ public class InvDatabase : MonoBehaviour
 
     public static InvBaseItem FindByID(int id)
     {
-        return Player.objects.SelectMany(o => o.components.OfType<InvDatabase>()).SelectMany(d => d.items).FirstOrDefault(i => i.id == id);
+        return Player.objects.SelectMany(o => o.GetComponents<InvDatabase>()).SelectMany(d => d.items).FirstOrDefault(i => i.id == id);
     }
 }
 

@@ -52,6 +52,7 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public void SetActive(bool value) { activeSelf = value; }
         public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
         internal Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
         // Awake runs as the script is added to an active object.

@@ -120,7 +120,7 @@ namespace UnityEngine
         }
 
         // Motor torque speeds the body up along its forward, brake torque brings it toward rest,
-        // and it turns half the wheels' mean steer angle for each unit it moves.
+        // and it turns by the wheels' mean steer angle for each unit it moves.
         static void Drive(Rigidbody body, float deltaTime)
         {
             const float radius = 0.5f;
@@ -132,7 +132,7 @@ namespace UnityEngine
                 float stop = wheels.Sum(w => w.brakeTorque) / radius / body.mass * deltaTime;
                 body.speed = body.speed > 0 ? Math.Max(0, body.speed - stop) : Math.Min(0, body.speed + stop);
                 Transform t = body.transform;
-                t.Rotate(0, wheels.Average(w => w.steerAngle) / 2 * body.speed * deltaTime, 0);
+                t.Rotate(0, wheels.Average(w => w.steerAngle) * body.speed * deltaTime, 0);
                 t.position += t.forward * (body.speed * deltaTime);
             }
             foreach (WheelCollider wheel in wheels) wheel.rpm = body.speed * 60 / (2 * MathF.PI * radius);
