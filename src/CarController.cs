@@ -121,6 +121,9 @@ public class CarController : MonoBehaviour {
         carIdle_audio.loop = true;
         // Looped idle sound; its pitch rises while gas is held and falls back otherwise.
         carIdle_audio.PlayDelayed(2);
+        // The engine is started: the horn sounds from now on, by mouse and by touch.
+        EngineStart = false;
+        StartTheCar = true;
 
     }
     public void SoundPlayOneTime()

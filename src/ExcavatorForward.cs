@@ -70,8 +70,8 @@ public class ExcavatorForward : MonoBehaviour {
             {
                 mySelf.animation.Play("Throw");
                 Rotation.stopsteer = false;
-                // Uses quaternion components, not Euler angles, as the rotation values.
-                mySelf.rotation = Quaternion.Euler(mySelf.rotation.x, hit.collider.transform.rotation.y, hit.collider.transform.rotation.z);
+                // Turns to the dumper's heading, keeping its own tilt.
+                mySelf.rotation = Quaternion.Euler(mySelf.rotation.eulerAngles.x, hit.collider.transform.rotation.eulerAngles.y, hit.collider.transform.rotation.eulerAngles.z);
                 isExcTruckFill = true;
                 if (upCamera)
                 {

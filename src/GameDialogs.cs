@@ -75,6 +75,7 @@ public class GameDialogs:MonoBehaviour
 		if(isGameStartInStart){
 			StartCoroutine(ShowSteering());
 		}
+		StartCoroutine(TimeBar(timeSpeed));
 	}
 
 	/// <summary>
@@ -235,6 +236,8 @@ public class GameDialogs:MonoBehaviour
 		Application.OpenURL("market://details?id=com.example.app");
 	}
 	public void click_Levels(){
+		audioSrc.PlayOneShot(aclickSound);
+		Application.LoadLevel(1);
 	}
 
 	private void HideAll()

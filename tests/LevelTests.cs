@@ -57,6 +57,15 @@ public class LevelTests
         Assert.Equal(-12, Motor(3));
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void PressingTheHornButtonSoundsTheHornByMouseAndByTouch(bool android)
+    {
+        Android(android, 2, "wait 3", "down 400 400");
+        Assert.Equal("horn", Get<AudioSource>("Excavator").played?.name);
+    }
+
     [Fact]
     public void FourWheelDriveDrivesTheFrontWheelsToo()
     {
@@ -104,6 +113,7 @@ public class LevelTests
         Assert.Equal(scene == 11, Active("Overhead Camera"));
 
         Run("wait 8", "tilt 0");
+        Assert.Equal(90, Find("Excavator").transform.rotation.eulerAngles.y, 1);
         Assert.False(Car("Excavator").enabled);
         Assert.True(Car("ExcavatorTruck").enabled && Get<Rotation>("ExcavatorTruck").enabled);
         Assert.Equal(Find("ExcavatorTruck").transform, Get<SmoothFollow>("Main Camera").target);
@@ -116,6 +126,8 @@ public class LevelTests
         Assert.True(Find("ExcavatorTruck").rigidbody.isKinematic);
         Assert.Equal("30", Get<UILabel>("PassScore").text);
         Assert.Equal(scene < 11 ? scene : 0, PlayerPrefs.GetInt("OpenLevels"));
+        Run("click click_Levels", "wait 0.1");
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
@@ -171,6 +183,23 @@ public class LevelTests
         Assert.Equal(5, Application.loadedLevel);
         Run("click click_MainMenu");
         Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void TheTimeBarGrowsEachTickWhilePlayingAndFailsTheLevelPast44_7()
+    {
+        Scene(2, "wait 3");
+        Transform bar = Find("TimeBar").transform;
+        float start = bar.localScale.x;
+        Run("wait 2");
+        Assert.Equal(start + 0.2f, bar.localScale.x, 3);
+
+        bar.localScale = new Vector3(44.65f, 1, 1);
+        Run("wait 0.5");
+        Assert.Equal(44.75f, bar.localScale.x, 3);
+        Assert.False(GameDialogs.isGameOver);
+        Run("wait 1");
+        Assert.True(Active("FailDialog"));
     }
 
     [Fact]
