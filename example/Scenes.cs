@@ -151,6 +151,8 @@ static class Scenes
         CarController excavator = Vehicle("Excavator", -50, final ? 10 : 0, 0, new Vector3(3, 2, 6));
         excavator.enabled = final;
         excavator.GetComponent<Rotation>().enabled = final;
+        excavator.animation["Digg"].length = 1;
+        excavator.animation["Throw"].length = 1;
         CarController truck = Vehicle("ExcavatorTruck", -38, 29, 90, new Vector3(6, 2, 3));
         truck.gameObject.tag = "dumper";
         truck.rigidbody.isKinematic = true;

@@ -405,8 +405,7 @@ public class CarController : MonoBehaviour {
             // four-wheel drive.
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
-            // While braking, drive torque is cut on the rear wheels only; the front wheels keep
-            // their last torque.
+            // While braking, drive torque is cut on all four wheels.
             if (brake > 0)
             {
 
@@ -414,6 +413,8 @@ public class CarController : MonoBehaviour {
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
               
@@ -491,6 +492,8 @@ public class CarController : MonoBehaviour {
         GetCollider(1).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(2).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(3).brakeTorque = rigidbody.mass * 0.9f;
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
        

@@ -62,7 +62,7 @@ public class ExcavatorForward : MonoBehaviour {
             {
                 Debug.Log("Sand");
                 mySelf.animation.Play("Digg");
-                StartCoroutine(AnimationStop(1, mySelf.animation["Digg"].time+0.5f));
+                StartCoroutine(AnimationStop(1, mySelf.animation["Digg"].length+0.5f));
                 mySelf.rigidbody.isKinematic = true;
                 isDigg = true;
             }
@@ -83,14 +83,14 @@ public class ExcavatorForward : MonoBehaviour {
                     // to 1 when it ends.
                     Time.timeScale = 0.2f;
                 }
-                StartCoroutine(AnimationStop(2, mySelf.animation["Throw"].time +1.5f));
+                StartCoroutine(AnimationStop(2, mySelf.animation["Throw"].length +1.5f));
                 mySelf.rigidbody.isKinematic = true;
                 isDigg = false;
             }
             if (hit.collider.tag=="bricks" && !isDigg)
             {
                 mySelf.animation.Play("Digg");
-                StartCoroutine(AnimationStop(3, mySelf.animation["Digg"].time+0.5f));
+                StartCoroutine(AnimationStop(3, mySelf.animation["Digg"].length+0.5f));
                 mySelf.rigidbody.isKinematic = true;
                 isDigg = true;
             }

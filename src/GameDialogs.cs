@@ -105,7 +105,8 @@ public class GameDialogs:MonoBehaviour
 	{
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			click_Pause();
+			if(isGamePause){click_Resume();}
+			else{click_Pause();}
 		}
 	}
 

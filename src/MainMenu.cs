@@ -8,6 +8,8 @@ public class MainMenu:MonoBehaviour
 
 	public GameObject[] hideThemAll;
 
+	private bool isExitDia;
+
 	void Start()
 	{
 	}
@@ -16,12 +18,16 @@ public class MainMenu:MonoBehaviour
 	{
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			// On scene 0 Escape opens the exit dialog; on any other scene it steps back one build
-			// index.
+			// On scene 0 Escape opens the exit dialog, unless it is already open; on any other
+			// scene it steps back one build index.
 			if(Application.loadedLevel<1)
 			{
-				exitDia.animation.Play("exitDia");
-				HideAllGameObjects();
+				if(!isExitDia)
+				{
+					exitDia.animation.Play("exitDia");
+					HideAllGameObjects();
+					isExitDia=true;
+				}
 			}
 			else
 			{click_Back();}
@@ -49,6 +55,7 @@ public class MainMenu:MonoBehaviour
 	public void click_ExitNo()
 	{
 		exitDia.animation.Play("exitDiaReturn");
+		isExitDia=false;
 		// Toggles again, restoring the objects hidden when the dialog opened.
 		HideAllGameObjects();
 

@@ -45,9 +45,9 @@ public class Timer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Counts down only while not paused and not over. At zero it calls show_Fail every frame,
-		// which does nothing once isGameOver is set.
-		if(!GameDialogs.isGameOver && !GameDialogs.isGamePause){
+		// Counts down only once the round has started, and while not paused and not over. At zero
+		// it calls show_Fail every frame, which does nothing once isGameOver is set.
+		if(GameDialogs.isGameStart && !GameDialogs.isGameOver && !GameDialogs.isGamePause){
 		if(count>=0)
 		{
 			count-=Time.deltaTime;

@@ -103,7 +103,9 @@ public class LevelTests
     [InlineData(11)]
     public void SandIsDugDumpedIntoTheTruckAndTheTruckParks(int scene)
     {
-        Scene(scene, "wait 3", "down 730 100", "wait 1.5", "up", "wait 4");
+        Scene(scene, "wait 3", "down 730 100", "wait 1.5", "up", "wait 3.5");
+        Assert.False(Find("BucketLoad").activeSelf);
+        Run("wait 1");
         Assert.True(Find("BucketLoad").activeSelf);
         Assert.Equal(Find("ExcavatorTruck").transform, Get<SmoothLookAt>("Arrow").target);
         Assert.Equal(10, PlayerPrefs.GetInt("Score"));
@@ -112,7 +114,7 @@ public class LevelTests
         Assert.Equal(scene == 2 ? 0.2f : 1, Time.timeScale);
         Assert.Equal(scene == 11, Active("Overhead Camera"));
 
-        Run("wait 8", "tilt 0");
+        Run("wait 13", "tilt 0");
         Assert.Equal(90, Find("Excavator").transform.rotation.eulerAngles.y, 1);
         Assert.False(Car("Excavator").enabled);
         Assert.True(Car("ExcavatorTruck").enabled && Get<Rotation>("ExcavatorTruck").enabled);
@@ -164,16 +166,20 @@ public class LevelTests
         Run("click click_Resume");
         Assert.False(GameDialogs.isGamePause || Find("PauseDialog").activeSelf);
         Assert.True(Get<AudioSource>("Excavator").isPlaying && Rotation.stopsteer);
+
+        Run("key Escape", "key Escape");
+        Assert.False(GameDialogs.isGamePause || Find("PauseDialog").activeSelf);
+        Assert.True(Find("HUD").activeSelf && Rotation.stopsteer);
     }
 
     [Fact]
     public void TheTimerFailsTheLevelAtZeroAndTheDialogsLoadScenes()
     {
         Scene(4, "wait 3");
-        Assert.Equal("176 Sec", Get<UILabel>("TimeLabel").text);
-        Run("wait 178");
+        Assert.Equal("179 Sec", Get<UILabel>("TimeLabel").text);
+        Run("wait 180");
         Assert.True(Find("FailDialog").activeSelf && GameDialogs.isGameOver);
-        Assert.Equal("180", Get<UILabel>("FailTime").text);
+        Assert.Equal("182", Get<UILabel>("FailTime").text);
 
         Run("click click_RateUs");
         Assert.StartsWith("market://details", Application.openedURL);

@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public float time;
+        public float length;
     }
 
     public class Animation : Behaviour
