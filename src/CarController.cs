@@ -92,17 +92,17 @@ public class CarController : MonoBehaviour {
         flag = false;
         // Re-anchors each pad to a fixed offset from the right screen edge, keeping the pads' own
         // y and depth.
-        Vector3 scrpt = this.hcamera.WorldToScreenPoint((Vector3)GasPad.transform.position);
+        Vector3 scrpt = this.hcamera.WorldToScreenPoint(GasPad.transform.position);
         scrpt.x = Screen.width - Utils.getX(70);
         Vector3 worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
         GasPad.transform.position = worgpst;
 
-         scrpt = this.hcamera.WorldToScreenPoint((Vector3)BreakPad.transform.position);
+         scrpt = this.hcamera.WorldToScreenPoint(BreakPad.transform.position);
         scrpt.x = Screen.width - Utils.getX(180);
         worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
         BreakPad.transform.position = worgpst;
 
-        scrpt = this.hcamera.WorldToScreenPoint((Vector3)GearPad.transform.position);
+        scrpt = this.hcamera.WorldToScreenPoint(GearPad.transform.position);
         scrpt.x = Screen.width- Utils.getX(80);
         worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
         GearPad.transform.position = worgpst;
@@ -110,7 +110,7 @@ public class CarController : MonoBehaviour {
         // Defaults to 15, giving 270 / 15 = 18; a stored 0 would divide by zero and give infinity.
         divider = (270f/PlayerPrefs.GetInt("steer",15));
         // Any stored value other than 1, including none, means rear-wheel drive only.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         sound_carIdle =(AudioClip) Resources.Load("Sounds/Car Idle", typeof(AudioClip));
         handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
         carIdle_audio = gameObject.AddComponent<AudioSource>();
@@ -161,7 +161,7 @@ public class CarController : MonoBehaviour {
             ray = hcamera.ScreenPointToRay(Input.mousePosition);
             if (Input.touchCount > 0)
             {
-                ray = hcamera.ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+                ray = hcamera.ScreenPointToRay(Input.GetTouch(0).position);
             }
             // Reset every frame so the brake center of mass holds only while braking.
             rigidbody.centerOfMass = Center_of_Mass;
@@ -280,7 +280,7 @@ public class CarController : MonoBehaviour {
                         break;
                     }
                     touch = Input.GetTouch(i);
-                    ray = hcamera.ScreenPointToRay((Vector3)touch.position);
+                    ray = hcamera.ScreenPointToRay(touch.position);
                     if (Physics.Raycast(ray, out hit))
                     {
                         if (touch.phase == TouchPhase.Began)
@@ -340,7 +340,7 @@ public class CarController : MonoBehaviour {
                         break;
                     }
                     touch = Input.GetTouch(i);
-                    ray = hcamera.ScreenPointToRay((Vector3)touch.position);
+                    ray = hcamera.ScreenPointToRay(touch.position);
                     if (Physics.Raycast(ray, out hit))
                     {
 
@@ -400,7 +400,7 @@ public class CarController : MonoBehaviour {
 
 
             // Example: 0.6 x enginePower 20 = 12 motor torque for the excavator.
-            power  = (power * enginePower) *1;  
+            power = power * enginePower;
             // Wheels 0 and 1 steer; 2 and 3 are always driven, and 0 and 1 are driven too in
             // four-wheel drive.
             GetCollider(0).steerAngle = steer;
