@@ -92,20 +92,20 @@ public class CarController : MonoBehaviour {
         flag = false;
         // Re-anchors each pad to a fixed offset from the right screen edge, keeping the pads' own
         // y and depth.
-        Vector3 scrpt = this.hcamera.WorldToScreenPoint(GasPad.transform.position);
-        scrpt.x = Screen.width - Utils.getX(70);
-        Vector3 worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
-        GasPad.transform.position = worgpst;
+        Vector3 screenPoint = this.hcamera.WorldToScreenPoint(GasPad.transform.position);
+        screenPoint.x = Screen.width - Utils.getX(70);
+        Vector3 worldPosition = this.hcamera.ScreenToWorldPoint(screenPoint);
+        GasPad.transform.position = worldPosition;
 
-         scrpt = this.hcamera.WorldToScreenPoint(BreakPad.transform.position);
-        scrpt.x = Screen.width - Utils.getX(180);
-        worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
-        BreakPad.transform.position = worgpst;
+         screenPoint = this.hcamera.WorldToScreenPoint(BreakPad.transform.position);
+        screenPoint.x = Screen.width - Utils.getX(180);
+        worldPosition = this.hcamera.ScreenToWorldPoint(screenPoint);
+        BreakPad.transform.position = worldPosition;
 
-        scrpt = this.hcamera.WorldToScreenPoint(GearPad.transform.position);
-        scrpt.x = Screen.width- Utils.getX(80);
-        worgpst = this.hcamera.ScreenToWorldPoint(scrpt);
-        GearPad.transform.position = worgpst;
+        screenPoint = this.hcamera.WorldToScreenPoint(GearPad.transform.position);
+        screenPoint.x = Screen.width- Utils.getX(80);
+        worldPosition = this.hcamera.ScreenToWorldPoint(screenPoint);
+        GearPad.transform.position = worldPosition;
         
         // Defaults to 15, giving 270 / 15 = 18; a stored 0 would divide by zero and give infinity.
         divider = (270f/PlayerPrefs.GetInt("steer",15));
@@ -137,9 +137,9 @@ public class CarController : MonoBehaviour {
         soundStopFlag = false;
         soundPlay = true;
     }
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
     }
     public void Default()
     {
