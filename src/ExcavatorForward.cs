@@ -105,23 +105,23 @@ public class ExcavatorForward : MonoBehaviour {
 	}
 
     /// <summary>
-    /// a picks the step: 1 sand dug, 2 dumped into truck, 3 bricks dug; a - 1 indexes sand.
+    /// The step: 1 sand dug, 2 dumped into truck, 3 bricks dug; step - 1 indexes sand.
     /// </summary>
-    IEnumerator AnimationStop(int a,float t)
+    IEnumerator AnimationStop(int step,float t)
     {
-        if (a == 1)
+        if (step == 1)
         {
             yield return new WaitForSeconds(t);
             // Under timeScale 0.2, the wait lasts five times longer in real time.
             mySelf.rigidbody.isKinematic = false;
-            sand[a-1].SetActive(true);
+            sand[step-1].SetActive(true);
             if (arrowExcavator)
             {
                 smoothLookAt.ChangeTarget();
             }
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 10);
         }
-        else if (a == 2)
+        else if (step == 2)
         {
             yield return new WaitForSeconds(t);
             Rotation.stopsteer = true;
@@ -133,9 +133,9 @@ public class ExcavatorForward : MonoBehaviour {
             carControllerTruck.enabled = true;
             rotTruck.enabled = true;
             mySelf.animation.Play("BackCome");
-            // a - a is index 0: hides the first sand load and shows the second.
-            sand[a-a].SetActive(false);
-            sand[a - 1].SetActive(true);
+            // Hides the first sand load and shows the second.
+            sand[0].SetActive(false);
+            sand[step - 1].SetActive(true);
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 10);
             Time.timeScale = 1;
             smoothFollow.ChangeCameraFollow();
@@ -146,13 +146,13 @@ public class ExcavatorForward : MonoBehaviour {
                 upCamera.SetActive(false);
             }
         }
-        else if (a == 3)
+        else if (step == 3)
         {
             yield return new WaitForSeconds(t);
             isMoveBack = true;
             Invoke("FalseBool", 3f);
             mySelf.rigidbody.isKinematic = false;
-            sand[a - 1].SetActive(false);
+            sand[step - 1].SetActive(false);
             carControllerExc.enabled = false;
             rotExc.enabled = false;
             carControllerTruck.gameObject.rigidbody.isKinematic = false;
