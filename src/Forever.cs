@@ -4,19 +4,19 @@ public class Forever : MonoBehaviour {
 
     private AudioSource audioSrc;
 
-    public static Forever newf;
+    public static Forever instance;
     Transform mySelf;
 	void Awake () {
        
         // First instance survives scene loads; any later copy destroys itself so music is not
         // duplicated.
-        if (newf)
+        if (instance)
         {
             Destroy(gameObject);
         }
         else
         {
-            newf = this;
+            instance = this;
             DontDestroyOnLoad(transform.gameObject);
         }
 	}
