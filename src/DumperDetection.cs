@@ -6,9 +6,9 @@ public class DumperDetection : MonoBehaviour {
     RaycastHit hit;
     public GameObject parkingEnd;
     public GameDialogs gameDialogs;
-    bool isTrue;
+    bool isParked;
     void Start () {
-        isTrue = false;	
+        isParked = false;	
 	}
 	
 	// Update is called once per frame
@@ -17,14 +17,14 @@ public class DumperDetection : MonoBehaviour {
 	}
     void OnTriggerEnter(Collider col)
     {
-        // isTrue makes the score award and pass dialog happen only on the first entry.
-        if (col.collider.gameObject == this.parkingEnd && !isTrue)
+        // isParked makes the score award and pass dialog happen only on the first entry.
+        if (col.collider.gameObject == this.parkingEnd && !isParked)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 10);
             gameDialogs.show_Pass(true);
             // Kinematic freezes the truck once it is parked.
             this.rigidbody.isKinematic = true;
-            isTrue = true;
+            isParked = true;
         }
     }
 }
